@@ -53,7 +53,7 @@ public class Program
         return prefab;
     }
 
-    // Holds the line's input for its frames, as README says.
+    // One input line, as README says.
     public static string Run(string line)
     {
         float[] v = Array.ConvertAll(line.Split(), float.Parse);

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class InventoryManager : MonoBehaviour
 {
-    // The three equipment slots; null for an empty one.
+    // Three slots; null when empty.
     public Inventory equipment;
     public Text status;
 

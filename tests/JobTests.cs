@@ -2,7 +2,7 @@ using UnityEngine;
 using Pathfinding;
 using Xunit;
 
-// The scripts keep static state, so each test starts a fresh game.
+// The scripts keep static state: each test starts a fresh game.
 public class JobTests
 {
     public JobTests()
@@ -27,10 +27,11 @@ public class JobTests
     {
         Health crate = Get<Health>("Crate");
         crate.maxHP = 3;
-        Program.Run("0 0 -5 0 0 1");
+        Program.Run("0 0 5 0 0 1");
         Program.Run("0 0 0 5 1 28");
+        Assert.True(crate.curHP == 1 && Get<SpriteRenderer>("Player").flipX && Get<Transform>("Weapon").right.y == 1);
+        Program.Run("0 0 -5 0 0 1");
         Assert.True(Get<SpriteRenderer>("Weapon").flipY && !Get<SpriteRenderer>("Player").flipX);
-        Assert.True(crate.curHP == 1 && Get<Transform>("Weapon").right.y == 1);
         Get<InventoryManager>("Canvas").equipment.itemList[0] = null;
         Program.Run("0 0 0 5 1 50");
         Assert.Equal(1, crate.curHP);
@@ -54,6 +55,8 @@ public class JobTests
         Program.Scene();
         GameManager.difficult = 2;
         GameManager.sceneNumber = 2;
+        Player.curHP = 40;
+        Assert.StartsWith("HP 40/500 ", Program.Run("0 0 0 0 0 1"));
         Player.curHP = 600;
         Assert.StartsWith("HP 500/500 ", Program.Run("0 0 0 0 0 1"));
         Player.curHP = 250;

@@ -1,4 +1,4 @@
-// Part of the engine's stand-in: the UI text, with no drawing.
+// The engine's stand-in: UI text.
 namespace UnityEngine.UI;
 
 public class Text : Component { public string text; }
