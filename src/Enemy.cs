@@ -28,7 +28,7 @@ public class Enemy : MonoBehaviour
     void CheckShoot()
     {
 		Vector3 enemyPos = gameObject.transform.position;
-		if ((target.position - enemyPos).magnitude < 20) 
+		if (target != null && (target.position - enemyPos).magnitude < 20) 
 		{
 			// Fires at most shootSpeed times per second; with shootSpeed 2 the gap is 0.5 seconds.
 			if (Time.time > timeStamp + 1 / shootSpeed) 

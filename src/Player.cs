@@ -95,7 +95,7 @@ public class Player : MonoBehaviour
         if(Slowtime>0.0001f)
         {
             beSlow = true;
-            Slowtime -= Time.smoothDeltaTime;
+            Slowtime -= Time.fixedDeltaTime;
         }
         else
         {

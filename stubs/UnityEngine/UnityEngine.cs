@@ -31,7 +31,7 @@ public class Object
 {
     public string name;
     internal static List<GameObject> destroyed = new();
-    // At the end of the frame, with its children.
+    // At the frame's end, with its children.
     public static void Destroy(Object obj) => destroyed.Add((GameObject)obj);
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
@@ -133,7 +133,7 @@ public static class Input
     public static bool GetMouseButton(int button) => button == 0 && leftButton;
 }
 
-public static class Time { public static float time, deltaTime, smoothDeltaTime; }
+public static class Time { public static float time, deltaTime, fixedDeltaTime; }
 
 public static class Random
 {
@@ -161,7 +161,7 @@ public static class PlayerLoop
     public static void Frame(float seconds)
     {
         Time.time += seconds;
-        Time.deltaTime = Time.smoothDeltaTime = seconds;
+        Time.deltaTime = Time.fixedDeltaTime = seconds;
         Call("Start", true);
         Call("FixedUpdate");
         foreach (Rigidbody2D body in Active<Rigidbody2D>())
