@@ -3,9 +3,9 @@ using Pathfinding;
 using Xunit;
 
 // The scripts keep static state: each test starts a fresh game.
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         GameManager.difficult = GameManager.sceneNumber = 1;
         Player.Slowtime = Time.time = 0;
